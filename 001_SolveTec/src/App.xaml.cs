@@ -13,6 +13,7 @@ namespace SolveTec
             // visible header.
             InitializeComponent();
             MainPage = new NavigationPage(new SchoolPage());
+            Com.OneSignal.OneSignal.Current.IdsAvailable(getID);
         }
         void getID(string playerID, string pushToken)
         {

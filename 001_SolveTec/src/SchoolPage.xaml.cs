@@ -29,6 +29,7 @@ namespace SolveTec
         public SchoolPage()
         {
             InitializeComponent();
+            CrossConnectivity.Current.ConnectivityChanged += Current_ConnectivityChanged;
         }
         async void Current_ConnectivityChanged(object sender, Plugin.Connectivity.Abstractions.ConnectivityChangedEventArgs e)
         {
