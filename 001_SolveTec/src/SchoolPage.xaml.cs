@@ -59,7 +59,7 @@ namespace SolveTec
                     var source1 = new UrlWebViewSource();
                     source1.Url = "https://campus.example/School/Student/Thanks.aspx";
                     Browser.Source = source1;
-                    e.Cancel = false;
+                    e.Cancel = true;
                 }
             }
             // Files are handed to the system viewer. Cancelling keeps the web view on the current
