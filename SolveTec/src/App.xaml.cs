@@ -17,7 +17,7 @@ namespace SolveTec
         }
         void getID(string playerID, string pushToken)
         {
-            SchoolPage._variablePlayerIdIOS = playerID;
+            SchoolPage.PlayerId = playerID;
         }
         protected override void OnStart()
         {

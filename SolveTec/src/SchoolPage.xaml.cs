@@ -17,13 +17,13 @@ namespace SolveTec
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SchoolPage : ContentPage
     {
-        public static string _variablePlayerIdIOS = "";
+        public static string PlayerId = "";
         /// <summary>
         /// This is 1 after a StudentIndex or DashBoard login URL is seen, and 0 again on
         /// Thanks.aspx. While it is 1, login pages are replaced by Thanks.aspx.
         /// </summary>
-        public static int _variableIsAppStart = 0;
-        public static string _variableFilePath = "";
+        public static int IsLoggedIn = 0;
+        public static string FilePath = "";
         public static Action BackPressed;
 
         public SchoolPage()
@@ -50,9 +50,9 @@ namespace SolveTec
             // the redirect below clears the flag itself.
             if (e.Url.Contains("Thanks.aspx"))
             {
-                _variableIsAppStart = 0;
+                IsLoggedIn = 0;
             }
-            if (_variableIsAppStart == 1)
+            if (IsLoggedIn == 1)
             {
                 if (e.Url.Contains("Login.aspx") || e.Url.Contains("StudentLogin.aspx"))
                 {
@@ -105,7 +105,7 @@ namespace SolveTec
             }
             else if (e.Url.Contains("StudentIndex.aspx?Stdregno="))
             {
-                _variableIsAppStart = 1;
+                IsLoggedIn = 1;
                 // Example: ".../StudentIndex.aspx?Stdregno=123" leaves "123". Only this exact
                 // https prefix is stripped, so any other form keeps it.
                 string v_Stdid = e.Url.ToString().Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("?Stdregno=", "");
@@ -117,7 +117,7 @@ namespace SolveTec
                         string v_playerId = "";
                         if (v_playerId == "")
                         {
-                            v_playerId = _variablePlayerIdIOS;
+                            v_playerId = PlayerId;
                             var source1 = new UrlWebViewSource();
                             source1.Url = "https://campus.example/School/Student/PlayerIdSave.aspx?stdregno=" + v_Stdid + "&playerId=" + v_playerId;
                             Browser.Source = source1;
@@ -131,7 +131,7 @@ namespace SolveTec
             }
             else if (e.Url.Contains("DashBoard.aspx?Id="))
             {
-                _variableIsAppStart = 1;
+                IsLoggedIn = 1;
                 // Example: ".../DashBoard.aspx?Id=45" leaves "45".
                 string v_Stdid = e.Url.ToString().Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("?Id=", "");
                 if (v_Stdid != "")
@@ -144,7 +144,7 @@ namespace SolveTec
                         Browser.Source = source1;
                         if (v_playerId == "")
                         {
-                            v_playerId = _variablePlayerIdIOS;
+                            v_playerId = PlayerId;
                             var source2 = new UrlWebViewSource();
                             source2.Url = "https://campus.example/School/PageContent/PlayerIdSave.aspx?Id=" + v_Stdid + "&playerId=" + v_playerId;
                             Browser.Source = source2;
