@@ -27,7 +27,7 @@ namespace SolveTec
         {
             // If no platform has registered an ICloseApplication, nothing happens and the app just
             // sleeps.
-            Device.BeginInvokeOnMainThread(async () =>
+            Device.BeginInvokeOnMainThread(() =>
             {
              
                     DependencyService.Get<ICloseApplication>()?.closeApplication();

@@ -99,7 +99,7 @@ namespace SolveTec
                     Device.OpenUri(new Uri(e.Url));
                     e.Cancel = true;
                 }
-                catch (Exception ex) { 
+                catch (Exception) { 
                     e.Cancel = true; 
                 }
             }
@@ -108,7 +108,7 @@ namespace SolveTec
                 IsLoggedIn = 1;
                 // Example: ".../StudentIndex.aspx?Stdregno=123" leaves "123". Only this exact
                 // https prefix is stripped, so any other form keeps it.
-                string v_Stdid = e.Url.ToString().Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("?Stdregno=", "");
+                string v_Stdid = e.Url.Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("https://campus.example/School/Student/StudentIndex.aspx", "").Replace("?Stdregno=", "");
                 // With no id, the player id is not saved.
                 if (v_Stdid != "")
                 {
@@ -123,7 +123,7 @@ namespace SolveTec
                             Browser.Source = source1;
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
 
                     }
@@ -133,7 +133,7 @@ namespace SolveTec
             {
                 IsLoggedIn = 1;
                 // Example: ".../DashBoard.aspx?Id=45" leaves "45".
-                string v_Stdid = e.Url.ToString().Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("?Id=", "");
+                string v_Stdid = e.Url.Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("https://campus.example/School/PageContent/DashBoard.aspx", "").Replace("?Id=", "");
                 if (v_Stdid != "")
                 {
                     try
@@ -150,7 +150,7 @@ namespace SolveTec
                             Browser.Source = source2;
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
 
                     }
